@@ -1,0 +1,40 @@
+using System.IO;
+using System.Security.Principal;
+using SkiaSharp;
+
+namespace TorraLia.Display.Media
+{
+    /// <summary>
+    /// Manager for drawing resources for SkiaSharp
+    /// </summary>
+    public static class MediaSkiaSharpMgr
+    {
+        /// <summary>
+        /// Get grid resource
+        /// </summary>
+        /// <returns></returns>
+        public static SKBitmap GetGrid()
+        {
+            Stream stream = MediaMgr.GetGrid();
+
+            // SKBitmap.Decode returns null when the data cannot be decoded.
+            SKBitmap resource = SKBitmap.Decode(stream);
+
+            return resource;
+        }
+
+        /// <summary>
+        /// Get man resource
+        /// </summary>
+        /// <returns></returns>
+        public static SKBitmap GetMan()
+        {
+            Stream stream = MediaMgr.GetMan();
+
+            // The color is chosen inside MediaMgr.GetMan, so shuffle mode makes each call
+            // independent.
+            SKBitmap bmp = SKBitmap.Decode(stream);
+            return bmp;
+        }
+    }
+}
