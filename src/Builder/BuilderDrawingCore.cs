@@ -19,7 +19,7 @@ namespace TorraLia.Display.Builder
         /// Request sizes are in millimetres. Returns all nulls when a size is zero, no cabinet is
         /// set, or one cabinet is larger than the requested area.
         /// </summary>
-        public (byte[] image, BaseInfos infos, CabinetLink link, SizeLink size) BuildIt(int request_width, int request_height)
+        public (byte[] Picture, BaseInfos Infos, CabinetLink cabinetlink, SizeLink sizelink) BuildIt(int request_width, int request_height)
         {
             #region Checking
             if ((request_width == 0 || request_height == 0) || base_cabinet == null || (base_cabinet.Width > request_width || base_cabinet.Height > request_height))
