@@ -43,9 +43,21 @@ namespace TorraLia.Display.Cache
 
         #endregion Properties 
 
-        #region Methods (8) 
+        #region Methods (9) 
 
-        // Public Methods (7) 
+        // Public Methods (8) 
+
+        /// <summary>
+        /// Points the catalogue downloads at other servers: the base of the main URL and of the
+        /// safety URL, each followed by the same file names.
+        /// </summary>
+        public static void SetUrls(string baseUrl, string safetyBaseUrl)
+        {
+            _impCabinetsJsonUrl = $"{baseUrl}/imp_cabinets.json";
+            _impCabinetsJsonSafetyUrl = $"{safetyBaseUrl}/imp_cabinets.json";
+            _chiCabinetsJsonUrl = $"{baseUrl}/chi_cabinets.json";
+            _chiCabinetsSafetyJsonUrl = $"{safetyBaseUrl}/chi_cabinets.json";
+        }
 
         public static async Task<Cabinet> GetImpById(long id)
         {
