@@ -78,8 +78,8 @@ namespace TorraLia.Display.Builder
             bool bg_okH = true;
             bool bg_okV = true;
 
-            if (bg_hTotalPixW > canvas_width || bg_hTotalPixH > canvas_width) bg_okH = false;
-            if (bg_vTotalPixW > canvas_height || bg_vTotalPixH > canvas_height) bg_okV = false;
+            if (bg_hTotalPixW > canvas_height || bg_hTotalPixH > canvas_width) bg_okH = false;
+            if (bg_vTotalPixW > canvas_height || bg_vTotalPixH > canvas_width) bg_okV = false;
 
             double bg_h = 0;
             double bg_a = 0;
@@ -126,8 +126,8 @@ namespace TorraLia.Display.Builder
                 CabinetWidth = new InfosLVU<string>(i18n.Word("Cabinet width"), base_cabinet.Width.ToString(), "mm"),
                 CabinetHeight = new InfosLVU<string>(i18n.Word("Cabinet height"), base_cabinet.Height.ToString(), "mm"),
                 CabinetResolution = new InfosLVU<string>(i18n.Word("Cabinet resolution"), string.Format("{0} x {1}", base_cabinet.HorizontalResolution, base_cabinet.VerticalResolution), "p"),
-                ScreenSize = new InfosLVU<string>(i18n.Word("Dimensions"), string.Format("{0} ({1}) x {2} ({3})", NumericTools.i32(Math.Round(calcrt_totalResH / 1000f, 2)), i18n.Word("Width", LanguageType.First), NumericTools.i32(Math.Round(calcrt_totalResV / 1000f, 2)), i18n.Word("Height", LanguageType.First)), "m"),
-                ScreenArea = new InfosLVU<double>(i18n.Word("Area"), NumericTools.i32(Math.Round(calcrt_totalPix / 1000000f, 2)), "m²"),
+                ScreenSize = new InfosLVU<string>(i18n.Word("Dimensions"), string.Format("{0} ({1}) x {2} ({3})", Math.Round(calcrt_totalResH / 1000f, 2), i18n.Word("Width", LanguageType.First), Math.Round(calcrt_totalResV / 1000f, 2), i18n.Word("Height", LanguageType.First)), "m"),
+                ScreenArea = new InfosLVU<double>(i18n.Word("Area"), Math.Round(calcrt_totalPix / 1000000f, 2), "m²"),
                 ScreenDiagonalInInch = new InfosLVU<double>(i18n.Word("Diagonal"), calcrt_diagin, "\""),
                 ScreenDiagonalInMeter = new InfosLVU<double>(i18n.Word("Diagonal"), Math.Round(calcrt_diagmm / 1000, 2), "m"),
                 ScreenRatio = new InfosLV<string>(i18n.Word("Ratio"), string.Format("{0} ({1})", calcrc_ratioResFraction, calcrc_ratio)),

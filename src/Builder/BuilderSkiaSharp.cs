@@ -72,10 +72,10 @@ namespace TorraLia.Display.Builder
                 Boolean fit_width = true;
                 Boolean fit_height = true;
 
-                if (canvas_cabinets_height_px_1 > canvas_width || canvas_cabinets_width_px_1 > canvas_width)
+                if (canvas_cabinets_height_px_1 > canvas_height || canvas_cabinets_width_px_1 > canvas_width)
                     fit_width = false;
 
-                if (canvas_cabinets_height_px_2 > canvas_height || canvas_cabinets_width_px_2 > canvas_height)
+                if (canvas_cabinets_height_px_2 > canvas_height || canvas_cabinets_width_px_2 > canvas_width)
                     fit_height = false;
 
                 Double cabinet_px_height = 0;
@@ -117,8 +117,8 @@ namespace TorraLia.Display.Builder
                     CabinetWidth = new InfosLVU<String>(i18n.Word("Cabinet width"), base_cabinet.Width.ToString(), "mm"),
                     CabinetHeight = new InfosLVU<String>(i18n.Word("Cabinet height"), base_cabinet.Height.ToString(), "mm"),
                     CabinetResolution = new InfosLVU<String>(i18n.Word("Cabinet resolution"), String.Format("{0} x {1}", base_cabinet.HorizontalResolution, base_cabinet.VerticalResolution), "p"),
-                    ScreenSize = new InfosLVU<String>(i18n.Word("Dimensions"), String.Format("{0} ({2}) x {1} ({3})", NumericTools.i32(Math.Round(NumericTools.f32(screen_width_mm) / 1000, 2)), NumericTools.i32(Math.Round(NumericTools.f32(screen_height_mm) / 1000, 2)), i18n.Word("Width", LanguageType.First), i18n.Word("Height", LanguageType.First)), "m"),
-                    ScreenArea = new InfosLVU<Double>(i18n.Word("Area"), NumericTools.i32(Math.Round(NumericTools.f32(screen_area_mm) / 1000000, 2)), "m²"),
+                    ScreenSize = new InfosLVU<String>(i18n.Word("Dimensions"), String.Format("{0} ({2}) x {1} ({3})", Math.Round(NumericTools.f32(screen_width_mm) / 1000, 2), Math.Round(NumericTools.f32(screen_height_mm) / 1000, 2), i18n.Word("Width", LanguageType.First), i18n.Word("Height", LanguageType.First)), "m"),
+                    ScreenArea = new InfosLVU<Double>(i18n.Word("Area"), Math.Round(NumericTools.f32(screen_area_mm) / 1000000, 2), "m²"),
                     ScreenDiagonalInInch = new InfosLVU<Double>(i18n.Word("Diagonal"), screen_inch_diagonal, "\""),
                     ScreenDiagonalInMeter = new InfosLVU<Double>(i18n.Word("Diagonal"), Math.Round(screen_mm_diagonal / 1000, 2), "m"),
                     ScreenRatio = new InfosLV<String>(i18n.Word("Ratio"), String.Format("{0} ({1})", pixels_ratio_f, pixels_ratio)),
@@ -212,6 +212,12 @@ namespace TorraLia.Display.Builder
 
                             canvas.DrawBitmap(my_skbitmap_bg, new SKRect(0, 0, my_skbitmap_bg.Width / NumericTools.f32(pixels_width) * canvas_width, my_skbitmap_bg.Height / NumericTools.f32(pixels_height) * canvas_height));
                         }
+                    }
+                    else
+                    {
+                        SKBitmap my_skbitmap_grid = MediaSkiaSharpMgr.GetGrid();
+
+                        canvas.DrawBitmap(my_skbitmap_grid, new SKRect(0, 0, my_skbitmap_grid.Width / NumericTools.f32(pixels_width) * canvas_width, my_skbitmap_grid.Height / NumericTools.f32(pixels_height) * canvas_height));
                     }
 
                     var pitchw = Convert.ToSingle(cabinet_px_width - pannel_width);

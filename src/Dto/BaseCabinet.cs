@@ -68,13 +68,13 @@ namespace TorraLia.Display.Dto
         /// Horizontal resolution
         /// </summary>
         [JsonIgnore]
-        public int HorizontalResolution => NumericTools.i32(Math.Floor(Width / PitchV));
+        public int HorizontalResolution => NumericTools.i32(Math.Floor(Width / PitchH));
 
         /// <summary>
         /// Vertical resolution
         /// </summary>
         [JsonIgnore]
-        public int VerticalResolution => NumericTools.i32(Math.Floor(Height / PitchH));
+        public int VerticalResolution => NumericTools.i32(Math.Floor(Height / PitchV));
 
         /// <summary>
         /// Constructor
