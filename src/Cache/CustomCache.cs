@@ -21,11 +21,13 @@ namespace TorraLia.Display.Cache
         }
 
         /// <summary>
-        /// Writes the list to the file only; the in-memory list and LastUpdate stay as they were.
+        /// Writes the list to the file and holds it in place of the current list; LastUpdate stays
+        /// as it was.
         /// </summary>
         public static bool SetAllCustom(List<BaseCabinet> list)
         {
             if (list == null) return false;
+            _customList = list;
             CacheList<BaseCabinet>.Save(_customFile, list);
             return true;
         }
@@ -53,6 +55,7 @@ namespace TorraLia.Display.Cache
         /// </summary>
         public static bool Add(string name)
         {
+            if (_customList?.Count() == 0) Update();
             _customList.Add(new BaseCabinet()
             {
                 Id = DateTime.Now.Ticks,
@@ -67,6 +70,7 @@ namespace TorraLia.Display.Cache
 
         public static bool Del(long id)
         {
+            if (_customList?.Count() == 0) Update();
             BaseCabinet cab = _customList.FirstOrDefault(a => a.Id == id);
             if (cab == null) return false;
 
@@ -82,6 +86,7 @@ namespace TorraLia.Display.Cache
         /// </summary>
         public static bool Update(long id, string name, double pitch, int width, int height)
         {
+            if (_customList?.Count() == 0) Update();
             BaseCabinet cab = _customList.FirstOrDefault(a => a.Id == id);
             if (cab == null) return false;
 

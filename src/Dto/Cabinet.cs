@@ -150,8 +150,8 @@ namespace TorraLia.Display.Dto
         public override string ToString()
         {
             // Includes the translated Format, so the text depends on the current culture, e.g. "X
-            // (P2.5 (Intérieur)" under fr-FR.
-            return $"{Name} (P{PitchV} ({i18n.Word(this.Format)})";
+            // (P2.5 (Intérieur))" under fr-FR.
+            return $"{Name} (P{PitchV} ({i18n.Word(this.Format)}))";
         }
 
         #endregion Methods 

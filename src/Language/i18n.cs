@@ -60,7 +60,7 @@ namespace TorraLia.Display.Language
                     if ((Format)value == Format.Rental_Outdoor) return "Location Extérieur";
                     // A French Format value not listed here, including any added later, falls
                     // through to the English block and then to the enum name.
-                    if ((Format)value == Format.Rental_Indoor_Outdoor) return "Locaton Intérieur/Extérieur";
+                    if ((Format)value == Format.Rental_Indoor_Outdoor) return "Location Intérieur/Extérieur";
                 }
 
                 if (value is Maintenance)
@@ -75,11 +75,10 @@ namespace TorraLia.Display.Language
             // english
             if (value is Format)
             {
-                // The English block has no entry for Format.Indoor_Outdoor, so that value reaches
-                // value.ToString() and shows the raw enum name.
                 if ((Format)value == Format.Unknown) return "Unknown";
                 if ((Format)value == Format.Indoor) return "Indoor";
                 if ((Format)value == Format.Outdoor) return "Outdoor";
+                if ((Format)value == Format.Indoor_Outdoor) return "Indoor/Outdoor";
                 if ((Format)value == Format.Indoor_Transparent) return "Transparent";
                 if ((Format)value == Format.Rental_Indoor) return "Rental Indoor";
                 if ((Format)value == Format.Rental_Outdoor) return "Rental Outdoor";

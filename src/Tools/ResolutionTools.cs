@@ -20,7 +20,7 @@ namespace TorraLia.Display.Tools
             new Ratio() { Id = 2, Name = "UltraWide 21:9 (2,333)", Description = "UltraWide 21:9 (2,333)", Value = 21.0 / 9 },
             new Ratio() { Id = 3, Name = "Video 17:9 (1,889)", Description = "Video 17:9 (1,889)", Value = 17.0 / 9 },
             new Ratio() { Id = 4, Name = "Cinema (1,85)", Description = "Cinema (1,85)", Value = 1.8500 },
-            new Ratio() { Id = 5, Name = "Video 16:9 (1,778)", Description = "Cinemascope (2,39", Value = 16.0 / 9 },
+            new Ratio() { Id = 5, Name = "Video 16:9 (1,778)", Description = "Video 16:9 (1,778)", Value = 16.0 / 9 },
             new Ratio() { Id = 6, Name = "Computer 16:10 (1,6)", Description = "Computer 16:10 (1,6)", Value = 1.6 },
             new Ratio() { Id = 7, Name = "Computer 4:3 (1,333)", Description = "Computer 4:3 (1,333)", Value = 4.0 / 3 },
             new Ratio() { Id = 8, Name = "TV CCTV (1,25)", Description = "TV CCTV (1,25)", Value = 1.2500 },
@@ -68,7 +68,7 @@ namespace TorraLia.Display.Tools
             new Resolution() { Id = 23, Group = GetRatioById(6), Name = "WUXGA", Description = "WUXGA",  Width = 1920, Height = 1200 },
             new Resolution() { Id = 22, Group = GetRatioById(6), Name = "WXGA+", Description = "WXGA+",  Width = 1440, Height = 900 },
             new Resolution() { Id = 21, Group = GetRatioById(6), Name = "WXGA", Description = "WXGA",  Width = 1280, Height = 800 },
-            new Resolution() { Id = 20, Group = GetRatioById(6), Name = "CGA", Description = "WHUXGA",  Width = 320, Height = 200 },
+            new Resolution() { Id = 20, Group = GetRatioById(6), Name = "CGA", Description = "CGA",  Width = 320, Height = 200 },
 #endregion
 #region Group 7
             new Resolution() { Id = 16, Group = GetRatioById(7), Name = "H2XGA", Description = "H2XGA",  Width = 16384, Height = 12288 },
