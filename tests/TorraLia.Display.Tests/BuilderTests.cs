@@ -127,8 +127,7 @@ namespace TorraLia.Display.Tests
         [InlineData("SkiaSharp")]
         public void BuildItRefusesAZeroSizeNoCabinetOrACabinetLargerThanTheRequest(string kind)
         {
-            WallBuilder empty = kind == "DrawingCore" ? new BuilderDrawingCore() : new BuilderSkiaSharp();
-            Assert.Equal((null, null, null, null), BuildIt(empty, 3000, 2000));
+            Assert.Equal((null, null, null, null), BuildIt(NewBuilder(kind, null), 3000, 2000));
 
             var builder = NewBuilder(kind, Catalogue500());
             Assert.Equal((null, null, null, null), BuildIt(builder, 0, 2000));

@@ -25,7 +25,8 @@ namespace TorraLia.Display.Tests
 
             Assert.False(CustomCache.Update(mine, "Custom 2", 3.9, 640, 480));
             Assert.True(CustomCache.Update(mine, "Mine", 3.9, 640, 480));
-            Assert.Equal((3.9, 640), (File().Single(c => c.Id == mine).PitchH, File().Single(c => c.Id == mine).Width));
+            BaseCabinet saved = File().Single(c => c.Id == mine);
+            Assert.Equal((3.9, 640), (saved.PitchH, saved.Width));
 
             Assert.True(CustomCache.Del(1));
             Assert.Null(CustomCache.GetById(1));

@@ -77,13 +77,14 @@ namespace TorraLia.Display.Tests
             string[] noPrice = builder.BuildIt(1000, 1000).Infos.ToArray();
             builder.SetCabinet(Vela(700));
             BaseInfos priced = builder.BuildIt(1000, 1000).Infos;
+            string[] pricedLines = priced.ToArray();
 
             Assert.Equal(16, tech.Length);
             Assert.Equal("Vertical quantity : 2 cabinets", tech[15]);
             Assert.Equal(22, noPrice.Length);
             Assert.Equal("Weight : 28 Kg", noPrice[21]);
-            Assert.Equal(28, priced.ToArray().Length);
-            Assert.Equal("Screen price : 700 €", priced.ToArray()[23]);
+            Assert.Equal(28, pricedLines.Length);
+            Assert.Equal("Screen price : 700 €", pricedLines[23]);
             Assert.Equal(new[] { string.Empty }, ((BaseInfos)null).ToArray());
 
             Assert.Contains("\"ScreenPrice\":{\"Label\":\"Screen price\",\"Value\":700.0,\"Unit\":\"€\"}", priced.ToJson());
