@@ -142,8 +142,8 @@ namespace TorraLia.Display.Builder
             {
                 double cab_weight = (cab.Weight * calcrg_total);
                 // Power values are per square metre: 300 W/m² over 6 m² gives 1800 W.
-                int cab_present_wattage = NumericTools.i32(Math.Floor(NumericTools.f32(cab.AveragePowerConsumption) * calcrt_totalPix / 1000000f));
-                int cab_max_wattage = NumericTools.i32(Math.Floor(NumericTools.f32(cab.MaxPowerConsumption) * calcrt_totalPix / 1000000f));
+                int cab_present_wattage = NumericTools.i32(Math.Floor(NumericTools.f64(cab.AveragePowerConsumption) * calcrt_totalPix / 1000000f));
+                int cab_max_wattage = NumericTools.i32(Math.Floor(NumericTools.f64(cab.MaxPowerConsumption) * calcrt_totalPix / 1000000f));
                 double cab_squared_price = (cab.CabinetPrice * calcrt_totalPix / 1000000);
 
                 double cab_mount_hours = 0;

@@ -135,8 +135,8 @@ namespace TorraLia.Display.Builder
                 if (null != (cabinet = base_cabinet as Cabinet))
                 {
                     var screen_weight = cabinet.Weight * quantity;
-                    var screen_average_power = NumericTools.i32(Math.Floor(NumericTools.f32(cabinet.AveragePowerConsumption) * screen_area_mm / 1000000));
-                    var screen_max_power = NumericTools.i32(Math.Floor(NumericTools.f32(cabinet.MaxPowerConsumption) * screen_area_mm / 1000000));
+                    var screen_average_power = NumericTools.i32(Math.Floor(NumericTools.f64(cabinet.AveragePowerConsumption) * screen_area_mm / 1000000));
+                    var screen_max_power = NumericTools.i32(Math.Floor(NumericTools.f64(cabinet.MaxPowerConsumption) * screen_area_mm / 1000000));
                     var screen_cost = cabinet.CabinetPrice * screen_area_mm / 1000000;
                     var workforce_time = 0.0;
                     var workforce_price = 0.0;

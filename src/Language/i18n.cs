@@ -194,6 +194,9 @@ namespace TorraLia.Display.Language
                 if (value == "Horizontal quantity")
                     return "Quantité horizontal";
 
+                if (value == "hours")
+                    return "heures";
+
                 if (value == "Import an image")
                     return "Importer une image";
 

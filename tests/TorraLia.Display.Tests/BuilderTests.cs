@@ -58,6 +58,12 @@ namespace TorraLia.Display.Tests
             Assert.EndsWith(":Test 500:3000x2000", cabinetLink.ToString());
             Assert.EndsWith(":s:500:500:3000x2000", sizeLink.ToString());
 
+            // 5 x 3 cabinets of 500 x 1000 mm: 300 W/m² over 7.5 m², a product single precision misses.
+            Cabinet tall = Catalogue500();
+            tall.Height = 1000;
+            builder.SetCabinet(tall);
+            Assert.Equal(2250, ((Infos)BuildIt(builder, 2600, 3100).Infos).ScreenAveragePower.Value);
+
             builder.SetCabinet(BaseCabinet.GetCustomizeCabinet(5, 500, 500));
             (picture, infos, cabinetLink, _) = BuildIt(builder, 1000, 1500);
 

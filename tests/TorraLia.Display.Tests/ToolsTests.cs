@@ -96,6 +96,7 @@ namespace TorraLia.Display.Tests
             InCulture("fr-FR", () =>
             {
                 Assert.Equal("Hauteur", i18n.Word("Height"));
+                Assert.Equal("heures", i18n.Word("hours"));
                 Assert.Equal("Hau.", i18n.Word("Height", LanguageType.Short));
                 Assert.Equal("L", i18n.Word("Width", LanguageType.First));
                 Assert.Equal("Location Intérieur/Extérieur", i18n.Word(Format.Rental_Indoor_Outdoor));
