@@ -10,8 +10,7 @@ namespace TorraLia.Display.Dto
     public class CabinetLink
     {
         /// <summary>
-        /// Every link starts with this prefix, and the parsing regex is not anchored, so it still
-        /// matches inside a full link string.
+        /// Every link starts with this prefix; BuildLinkFrom reads a link with or without it.
         /// </summary>
         private const string Prefix = "http://base.ledscreens.example/pribeno";
 
@@ -48,6 +47,9 @@ namespace TorraLia.Display.Dto
             // that splits it off.
             string pattern = $"(?<cName>[A-Z -].+)[:](?<rWidth>\\d+)[x](?<rHeight>\\d+)";
 
+            // A full link is read without its prefix.
+            if (buildLinkStr.StartsWith($"{Prefix}:")) buildLinkStr = buildLinkStr.Substring(Prefix.Length + 1);
+
             // A leading 'c' selects the custom-cabinet form, c:pitch:width:height:widthxheight; an
             // empty string throws at this index.
             if (buildLinkStr[0] == 'c')
@@ -60,7 +62,7 @@ namespace TorraLia.Display.Dto
             if (match.Success)
             {
                 var cName = match.Groups["cName"].Value;
-                var cPitch = match.Groups["cPitch"].Value == string.Empty ? 0 : System.Convert.ToDouble(match.Groups["cPitch"].Value);
+                var cPitch = match.Groups["cPitch"].Value == string.Empty ? 0 : System.Convert.ToDouble(match.Groups["cPitch"].Value.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                 var cWidth = match.Groups["cWidth"].Value == string.Empty ? 0 : System.Convert.ToInt32(match.Groups["cWidth"].Value);
                 var cHeight = match.Groups["cHeight"].Value == string.Empty ? 0 : System.Convert.ToInt32(match.Groups["cHeight"].Value);
                 var rWidth = match.Groups["rWidth"].Value == string.Empty ? 0 : System.Convert.ToInt32(match.Groups["rWidth"].Value);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using TorraLia.Display.Builder;
 using TorraLia.Display.Cache;
 using TorraLia.Display.Dto;
@@ -60,6 +61,13 @@ namespace TorraLia.Display.Tests
             Assert.Equal("Cs_2.500_500_500", cabinet.Name);
             Assert.Equal(2.5, cabinet.PitchH);
             Assert.Equal((3000, 2000), (width, height));
+
+            // The whole custom link, as ToString writes it, and a decimal point read under a
+            // decimal-comma culture (an async test's culture ends with it).
+            (cabinet, width, _) = await CabinetLink.BuildLinkFrom(new CabinetLink(BaseCabinet.GetCustomizeCabinet(2.9, 500, 500), 3000, 2000).ToString());
+            Assert.Equal(("Cs_2.900_500_500", 3000), (cabinet?.Name, width));
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            Assert.Equal(2.5, (await CabinetLink.BuildLinkFrom("c:2.5:500:500:3000x2000")).cabinet.PitchV);
 
             Assert.Equal((null, 0, 0), await CabinetLink.BuildLinkFrom("http://base.ledscreens.example/pribeno:Vela 9.9:3000x2000"));
         }
