@@ -158,7 +158,7 @@ namespace TorraLia.Display.Renderer
         public Infos(BaseInfos bi)
         {
             // Only the base fields are copied. Every Infos-only field stays null, and ToArray then
-            // reads ScreenPrice.Value and throws. A null bi throws here.
+            // gives the layout without pricing lines. A null bi throws here.
             this.CabinetName = bi.CabinetName;
             this.CabinetPitch = bi.CabinetPitch;
             this.CabinetWidth = bi.CabinetWidth;

@@ -45,9 +45,8 @@ namespace TorraLia.Display.Tools
                 // empty string marks a blank separator line between groups.
                 Infos i = (Infos)bi;
 
-                // A screen price of zero selects the layout without pricing lines. ScreenPrice
-                // must be set here, because reading Value on a null ScreenPrice throws.
-                if (i.ScreenPrice.Value == 0)
+                // A screen price of zero, or none, selects the layout without pricing lines.
+                if ((i.ScreenPrice?.Value ?? 0) == 0)
                 {
                     // Each entry uses ?. so that an unset property gives a null entry instead of
                     // throwing. The entry text comes from the Label : Value Unit format of InfosLV

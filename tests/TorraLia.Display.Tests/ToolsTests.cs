@@ -86,6 +86,7 @@ namespace TorraLia.Display.Tests
             Assert.Equal(28, pricedLines.Length);
             Assert.Equal("Screen price : 700 €", pricedLines[23]);
             Assert.Equal(new[] { string.Empty }, ((BaseInfos)null).ToArray());
+            Assert.Equal(22, new Infos().ToArray().Length);
 
             Assert.Contains("\"ScreenPrice\":{\"Label\":\"Screen price\",\"Value\":700.0,\"Unit\":\"€\"}", priced.ToJson());
         }
