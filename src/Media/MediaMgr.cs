@@ -36,7 +36,7 @@ namespace TorraLia.Display.Media
         /// <param name="color"></param>
         public static void SetColor(ManColor color)
         {
-            _isShuffle = false;
+            _isShuffle = color == ManColor.Shuffle;
             _manColor = color;
         }
 
@@ -51,10 +51,10 @@ namespace TorraLia.Display.Media
             if (!_isShuffle) return _manColor.i32();
             else
             {
-                // Shuffle mode picks a value from 0 to 8 based on the clock ticks. Calls made
+                // Shuffle mode picks a value from 0 to 9 based on the clock ticks. Calls made
                 // within one tick return the same color.
                 long ticks = DateTime.Now.Ticks;
-                int color = (ticks % 9).i32();
+                int color = (ticks % 10).i32();
                 return color;
             }
         }
@@ -83,7 +83,7 @@ namespace TorraLia.Display.Media
         {
             var assembly = Assembly.GetExecutingAssembly();
             var color = GetColor();
-            // The color number forms the file name, so man_0.png to man_8.png must all be embedded
+            // The color number forms the file name, so man_0.png to man_9.png must all be embedded
             // for shuffle mode.
             var resourceName = $"TorraLia.Display.Media.Resource.man_{color}.png";
 

@@ -127,7 +127,10 @@ namespace TorraLia.Display.Tests
                     Assert.Equal(18, MediaDrawingCoreMgr.GetMan().Height);
                 }
                 MediaMgr.SetShuffle();
-                Assert.InRange(MediaMgr.GetColor(), 0, 8);
+                Assert.InRange(MediaMgr.GetColor(), 0, 9);
+                // Shuffle given as a colour, as a saved setting gives it back, shuffles too.
+                MediaMgr.SetColor(ManColor.Shuffle);
+                Assert.InRange(MediaMgr.GetColor(), 0, 9);
                 Assert.NotNull(MediaSkiaSharpMgr.GetMan());
 
                 Assert.NotNull(MediaSkiaSharpMgr.GetGrid());
