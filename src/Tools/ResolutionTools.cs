@@ -78,7 +78,7 @@ namespace TorraLia.Display.Tools
             new Resolution() { Id = 12, Group = GetRatioById(7), Name = "QUXGA", Description = "QUXGA",  Width = 3200, Height = 2400 },
             new Resolution() { Id = 11, Group = GetRatioById(7), Name = "QXGA", Description = "QXGA",  Width = 2048, Height = 1536 },
             new Resolution() { Id = 10, Group = GetRatioById(7), Name = "UXGA", Description = "UXGA",  Width = 1600, Height = 1200 },
-            new Resolution() { Id = 9, Group = GetRatioById(7), Name = "WSXGA+", Description = "WSXGA+",  Width = 1680, Height = 1050 },
+            new Resolution() { Id = 9, Group = GetRatioById(6), Name = "WSXGA+", Description = "WSXGA+",  Width = 1680, Height = 1050 },
             new Resolution() { Id = 8, Group = GetRatioById(7), Name = "SXGA+", Description = "SXGA+",  Width = 1400, Height = 1050 },
             new Resolution() { Id = 7, Group = GetRatioById(7), Name = "SXGA", Description = "SXGA",  Width = 1280, Height = 1024 },
             new Resolution() { Id = 6, Group = GetRatioById(7), Name = "XGA+", Description = "XGA+",  Width = 1152, Height = 864 },
