@@ -172,8 +172,8 @@ namespace TorraLia.Display.Builder
             #endregion
 
             #region File Building
-            Bitmap bitmap = new Bitmap(canvas_width, canvas_height, System.DrawingCore.Imaging.PixelFormat.Format32bppArgb);
-            Graphics graphics = Graphics.FromImage(bitmap);
+            using Bitmap bitmap = new Bitmap(canvas_width, canvas_height, System.DrawingCore.Imaging.PixelFormat.Format32bppArgb);
+            using Graphics graphics = Graphics.FromImage(bitmap);
             graphics.Clear(ColorTools.ToDCColor(backColor));
 
             // Définit la qualité de composition lors du dessin de l'image.
@@ -189,7 +189,7 @@ namespace TorraLia.Display.Builder
             // background
             if (gridEnabled)
             {
-                Image grid = MediaDrawingCoreMgr.GetGrid();
+                using Image grid = MediaDrawingCoreMgr.GetGrid();
                 // Scales the grid by the ratio of canvas pixels to wall pixels, so it is sized
                 // against the wall's resolution.
                 graphics.DrawImage(grid, new Rectangle(0, 0, NumericTools.i32(grid.Width / NumericTools.f32(calcrc_ratioResDecimal) * canvas_width),
@@ -198,33 +198,37 @@ namespace TorraLia.Display.Builder
 
             if(image != null)
             {
-                MemoryStream ms = new MemoryStream(image);
-                Image img = Image.FromStream(ms);
+                using MemoryStream ms = new MemoryStream(image);
+                using Image img = Image.FromStream(ms);
 
                 graphics.DrawImage(img, new Rectangle(0, 0, NumericTools.i32(img.Width / NumericTools.f32(calcrc_ratioResDecimal) * canvas_width),
                                                 NumericTools.i32(img.Height / NumericTools.f32(calcrc_ratioResVertical) * canvas_height)));
             }
 
             //draw rect
+            using SolidBrush lineBrush = new SolidBrush(ColorTools.ToDCColor(linesColor));
+            using Pen linePen = new Pen(lineBrush, 1);
             for (int b_iterator = 0; b_iterator < calcrg_v; b_iterator++)
             {
                 int bg_hy = NumericTools.i32((origin_y + (b_iterator * (bg_sepHeight + bord_pad))));
                 double ratio = Math.Round(Convert.ToDouble(b_iterator) / calcrg_v, 2);
                 MColor c = ColorTools.Interpolate(gradient_start, gradient_end, ratio);
+                using SolidBrush fillBrush = new SolidBrush(ColorTools.ToDCColor(c));
                 for (int a_iterator = 0; a_iterator < calcrg_h; a_iterator++)
                 {
                     int bg_hx = NumericTools.i32((origin_x + (a_iterator * (bg_sepWidth + 1))));
-                    graphics.DrawRectangle(new Pen(new SolidBrush(ColorTools.ToDCColor(linesColor)), 1), new Rectangle(bg_hx, bg_hy, NumericTools.i32(bg_sepWidth), NumericTools.i32(bg_sepHeight)));
+                    graphics.DrawRectangle(linePen, new Rectangle(bg_hx, bg_hy, NumericTools.i32(bg_sepWidth), NumericTools.i32(bg_sepHeight)));
                     // The gradient fill shows only when there is neither a grid nor an image
                     // behind the cabinets, so either one stays visible.
                     if(!gridEnabled && image==null)
-                        graphics.FillRectangle(new SolidBrush(ColorTools.ToDCColor(c)), new Rectangle(bg_hx, bg_hy, NumericTools.i32(bg_sepWidth), NumericTools.i32(bg_sepHeight)));
+                        graphics.FillRectangle(fillBrush, new Rectangle(bg_hx, bg_hy, NumericTools.i32(bg_sepWidth), NumericTools.i32(bg_sepHeight)));
                 }
             }
             // Blanks the area to the right of and below the wall, hiding overdraw from the
             // background image or grid.
-            graphics.FillRectangle(new SolidBrush(ColorTools.ToDCColor(backColor)), new Rectangle(NumericTools.i32(bg_sheight), 0, canvas_width, canvas_height));
-            graphics.FillRectangle(new SolidBrush(ColorTools.ToDCColor(backColor)), new Rectangle(0, NumericTools.i32(bg_swidth), canvas_width, canvas_height));
+            using SolidBrush backBrush = new SolidBrush(ColorTools.ToDCColor(backColor));
+            graphics.FillRectangle(backBrush, new Rectangle(NumericTools.i32(bg_sheight), 0, canvas_width, canvas_height));
+            graphics.FillRectangle(backBrush, new Rectangle(0, NumericTools.i32(bg_swidth), canvas_width, canvas_height));
 
             // The figure is 1800 mm tall and 700 mm wide, scaled by the same mm-to-pixel ratio as
             // the wall.
@@ -235,7 +239,7 @@ namespace TorraLia.Display.Builder
             int man_y = Convert.ToInt32((bg_swidth - man_height - 2));
             int man_x = 2;
 
-            Image man_img = MediaDrawingCoreMgr.GetMan();
+            using Image man_img = MediaDrawingCoreMgr.GetMan();
             graphics.DrawImage(man_img, new Rectangle(man_x, man_y, man_width, man_height));
 
             // Save.

@@ -166,9 +166,9 @@ namespace TorraLia.Display.Builder
 
 
 
-                SKBitmap my_skbitmap = new SKBitmap(canvas_width, canvas_height, SKImageInfo.PlatformColorType, SKAlphaType.Premul);
+                using SKBitmap my_skbitmap = new SKBitmap(canvas_width, canvas_height, SKImageInfo.PlatformColorType, SKAlphaType.Premul);
 
-                SKSurface surface = SKSurface.Create(my_skbitmap.Info);
+                using SKSurface surface = SKSurface.Create(my_skbitmap.Info);
 
                 SKCanvas canvas = surface.Canvas;
                 canvas.Clear(ColorTools.ToSKColor(backColor));
@@ -186,7 +186,7 @@ namespace TorraLia.Display.Builder
                         var ratio = Math.Round(Convert.ToDouble(i) / max_cabinets_height, 2);
                         var color = ColorTools.Interpolate(ColorTools.ToSKColor(gradient_start), ColorTools.ToSKColor(gradient_end), ratio);
 
-                        SKPaint paint = new SKPaint()
+                        using SKPaint paint = new SKPaint()
                         {
                             Style = SKPaintStyle.Fill,
                             Color = color,
@@ -207,15 +207,15 @@ namespace TorraLia.Display.Builder
                     {
                         if (image != null)
                         {
-                            MemoryStream ms = new MemoryStream(image);
-                            SKBitmap my_skbitmap_bg = SKBitmap.Decode(ms);
+                            using MemoryStream ms = new MemoryStream(image);
+                            using SKBitmap my_skbitmap_bg = SKBitmap.Decode(ms);
 
                             canvas.DrawBitmap(my_skbitmap_bg, new SKRect(0, 0, my_skbitmap_bg.Width / NumericTools.f32(pixels_width) * canvas_width, my_skbitmap_bg.Height / NumericTools.f32(pixels_height) * canvas_height));
                         }
                     }
                     else
                     {
-                        SKBitmap my_skbitmap_grid = MediaSkiaSharpMgr.GetGrid();
+                        using SKBitmap my_skbitmap_grid = MediaSkiaSharpMgr.GetGrid();
 
                         canvas.DrawBitmap(my_skbitmap_grid, new SKRect(0, 0, my_skbitmap_grid.Width / NumericTools.f32(pixels_width) * canvas_width, my_skbitmap_grid.Height / NumericTools.f32(pixels_height) * canvas_height));
                     }
@@ -228,7 +228,7 @@ namespace TorraLia.Display.Builder
                         var yleg = Convert.ToSingle(vert + i * (pitchh + pannel_width));
                         var ratio = Math.Round(Convert.ToDouble(i) / max_cabinets_height, 2);
 
-                        SKPaint paint = new SKPaint()
+                        using SKPaint paint = new SKPaint()
                         {
                             Style = SKPaintStyle.Stroke,
                             Color = ColorTools.ToSKColor(linesColor),
@@ -247,7 +247,7 @@ namespace TorraLia.Display.Builder
                     }
                 }
 
-                SKPaint backpaint = new SKPaint()
+                using SKPaint backpaint = new SKPaint()
                 {
                     Style = SKPaintStyle.Fill,
                     Color = ColorTools.ToSKColor(backColor),
@@ -263,15 +263,16 @@ namespace TorraLia.Display.Builder
                 var y_man = Convert.ToSingle(cabinets_width_px - newheight - 2);
                 var x_man = 2;
 
-                SKBitmap my_skbitmap_man = MediaSkiaSharpMgr.GetMan();
-                SKBitmap my_skbitmap_man2 = new SKBitmap(new SKImageInfo(newwidth, newheight));
+                using SKBitmap my_skbitmap_man = MediaSkiaSharpMgr.GetMan();
+                using SKBitmap my_skbitmap_man2 = new SKBitmap(new SKImageInfo(newwidth, newheight));
 
                 SKBitmap.Resize(my_skbitmap_man2, my_skbitmap_man, SKBitmapResizeMethod.Lanczos3);
                 canvas.DrawBitmap(my_skbitmap_man2, new SKRect(x_man, y_man, x_man + newwidth, y_man + newheight));
 
-                SKImage img = SKImage.FromBitmap(my_skbitmap);
+                using SKImage img = SKImage.FromBitmap(my_skbitmap);
 
-                var data = surface.Snapshot().Encode(SKEncodedImageFormat.Png, 100);
+                using SKImage snapshot = surface.Snapshot();
+                using var data = snapshot.Encode(SKEncodedImageFormat.Png, 100);
 
                 using (MemoryStream ms = new MemoryStream()) {
                     data.SaveTo(ms);

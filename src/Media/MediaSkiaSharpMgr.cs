@@ -15,7 +15,7 @@ namespace TorraLia.Display.Media
         /// <returns></returns>
         public static SKBitmap GetGrid()
         {
-            Stream stream = MediaMgr.GetGrid();
+            using Stream stream = MediaMgr.GetGrid();
 
             // SKBitmap.Decode returns null when the data cannot be decoded.
             SKBitmap resource = SKBitmap.Decode(stream);
@@ -29,7 +29,7 @@ namespace TorraLia.Display.Media
         /// <returns></returns>
         public static SKBitmap GetMan()
         {
-            Stream stream = MediaMgr.GetMan();
+            using Stream stream = MediaMgr.GetMan();
 
             // The color is chosen inside MediaMgr.GetMan, so shuffle mode makes each call
             // independent.

@@ -36,9 +36,11 @@ namespace System.DrawingCore
     /// <summary>
     /// Brush
     /// </summary>
-    public abstract class Brush
+    public abstract class Brush : IDisposable
     {
         internal System.Drawing.Brush Inner;
+
+        public void Dispose() => Inner.Dispose();
     }
 
     /// <summary>
@@ -55,9 +57,11 @@ namespace System.DrawingCore
     /// <summary>
     /// Pen
     /// </summary>
-    public class Pen
+    public class Pen : IDisposable
     {
         internal System.Drawing.Pen Inner;
+
+        public void Dispose() => Inner.Dispose();
 
         public Pen(Brush brush, float width)
         {
@@ -68,9 +72,11 @@ namespace System.DrawingCore
     /// <summary>
     /// Image
     /// </summary>
-    public class Image
+    public class Image : IDisposable
     {
         internal System.Drawing.Image Inner;
+
+        public void Dispose() => Inner.Dispose();
 
         public int Width => Inner.Width;
 
@@ -101,9 +107,11 @@ namespace System.DrawingCore
     /// <summary>
     /// Drawing surface of an image
     /// </summary>
-    public class Graphics
+    public class Graphics : IDisposable
     {
         private System.Drawing.Graphics _inner;
+
+        public void Dispose() => _inner.Dispose();
 
         public CompositingQuality CompositingQuality
         {
