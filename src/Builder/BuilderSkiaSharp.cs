@@ -6,7 +6,6 @@ using TorraLia.Display.Tools;
 using TorraLia.Log;
 using SkiaSharp;
 using System;
-using System.Globalization;
 using System.IO;
 
 namespace TorraLia.Display.Builder
@@ -29,10 +28,8 @@ namespace TorraLia.Display.Builder
             }
             else
             {
-                var horz = 0d;
-                var vert = 0d;
-
-                CultureInfo culture = new CultureInfo("fr-FR");
+                var origin_x = 0d;
+                var origin_y = 0d;
 
                 var max_cabinets_width = NumericTools.i32(Math.Floor(NumericTools.f32(request_width) / base_cabinet.Width));
                 var max_cabinets_height = NumericTools.i32(Math.Floor(NumericTools.f32(request_height) / base_cabinet.Height));
@@ -44,7 +41,7 @@ namespace TorraLia.Display.Builder
                 var pixels_height = pixels_v * max_cabinets_height;
 
                 var pixels_ratio = Math.Round(pixels_width / pixels_height, 2);
-                var pixels_ratio_f = new Fraction(pixels_ratio).ToString();
+                var pixels_ratio_fraction = new Fraction(pixels_ratio).ToString();
 
                 var screen_width_mm = max_cabinets_width * base_cabinet.Width;
                 var screen_height_mm = max_cabinets_height * base_cabinet.Height;
@@ -54,17 +51,15 @@ namespace TorraLia.Display.Builder
                 var screen_mm_diagonal = MathTools.Pythagoras_Hypotenuse(screen_height_mm, screen_width_mm);
                 var screen_inch_diagonal = MathTools.MillimeterToInch(screen_mm_diagonal);
 
-                var canvas_cabinet_max_width = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_width) / max_cabinets_width));
-                var canvas_cabinet_max_height = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_height) / max_cabinets_height));
+                var canvas_cabinet_width_px_1 = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_width) / max_cabinets_width));
+                var canvas_cabinet_height_px_2 = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_height) / max_cabinets_height));
 
-                var canvas_cabinet_width_px_1 = canvas_cabinet_max_width;
-                var canvas_cabinet_height_px_1 = NumericTools.i32(canvas_cabinet_max_width / NumericTools.f32(base_cabinet.Width) * base_cabinet.Height);
+                var canvas_cabinet_height_px_1 = NumericTools.i32(canvas_cabinet_width_px_1 / NumericTools.f32(base_cabinet.Width) * base_cabinet.Height);
 
                 var canvas_cabinets_width_px_1 = canvas_cabinet_width_px_1 * max_cabinets_width;
                 var canvas_cabinets_height_px_1 = canvas_cabinet_height_px_1 * max_cabinets_height;
 
-                var canvas_cabinet_width_px_2 = NumericTools.i32(canvas_cabinet_max_height / NumericTools.f32(base_cabinet.Height) * base_cabinet.Width);
-                var canvas_cabinet_height_px_2 = canvas_cabinet_max_height;
+                var canvas_cabinet_width_px_2 = NumericTools.i32(canvas_cabinet_height_px_2 / NumericTools.f32(base_cabinet.Height) * base_cabinet.Width);
 
                 var canvas_cabinets_width_px_2 = canvas_cabinet_width_px_2 * max_cabinets_width;
                 var canvas_cabinets_height_px_2 = canvas_cabinet_height_px_2 * max_cabinets_height;
@@ -101,8 +96,8 @@ namespace TorraLia.Display.Builder
                     cabinet_px_width = canvas_cabinet_width_px_2;
                 }
 
-                var cabinets_width_px = cabinet_px_height * max_cabinets_height;
-                var cabinets_height_px = cabinet_px_width * max_cabinets_width;
+                var cabinets_height_px = cabinet_px_height * max_cabinets_height;
+                var cabinets_width_px = cabinet_px_width * max_cabinets_width;
 
                 var link = new CabinetLink(base_cabinet, screen_width_mm, screen_height_mm);
                 var sizelink = new SizeLink(base_cabinet.Width, base_cabinet.Height, screen_width_mm, screen_height_mm);
@@ -121,7 +116,7 @@ namespace TorraLia.Display.Builder
                     ScreenArea = new InfosLVU<Double>(i18n.Word("Area"), Math.Round(NumericTools.f32(screen_area_mm) / 1000000, 2), "m²"),
                     ScreenDiagonalInInch = new InfosLVU<Double>(i18n.Word("Diagonal"), screen_inch_diagonal, "\""),
                     ScreenDiagonalInMeter = new InfosLVU<Double>(i18n.Word("Diagonal"), Math.Round(screen_mm_diagonal / 1000, 2), "m"),
-                    ScreenRatio = new InfosLV<String>(i18n.Word("Ratio"), String.Format("{0} ({1})", pixels_ratio_f, pixels_ratio)),
+                    ScreenRatio = new InfosLV<String>(i18n.Word("Ratio"), String.Format("{0} ({1})", pixels_ratio_fraction, pixels_ratio)),
                     ScreenResolution = new InfosLVU<String>(i18n.Word("Resolution"), String.Format("{0} x {1}", pixels_width, pixels_height), "p"),
                     ScreenFormat = new InfosLV<String>(i18n.Word("Format"), ResolutionTools.GetResolution(pixels_width, pixels_height)?.Description),
                     ScreenQuantity = new InfosLVU<Double>(i18n.Word("Quantity"), quantity, i18n.Word("cabinets")),
@@ -131,8 +126,7 @@ namespace TorraLia.Display.Builder
 
 
 
-                Cabinet cabinet;
-                if (null != (cabinet = base_cabinet as Cabinet))
+                if (base_cabinet is Cabinet cabinet)
                 {
                     var screen_weight = cabinet.Weight * quantity;
                     var screen_average_power = NumericTools.i32(Math.Floor(NumericTools.f64(cabinet.AveragePowerConsumption) * screen_area_mm / 1000000));
@@ -140,9 +134,9 @@ namespace TorraLia.Display.Builder
                     var screen_cost = cabinet.CabinetPrice * screen_area_mm / 1000000;
                     var workforce_time = 0.0;
                     var workforce_price = 0.0;
-                    var workforce_price2 = workforce_price * workforce_time;
-                    var ScreenTotalCost = screen_cost + workforce_price2;
-                    var ScreenCostPerRefresh = screen_cost / 144; /* par mois */
+                    var workforce_cost = workforce_price * workforce_time;
+                    var screen_total_cost = screen_cost + workforce_cost;
+                    var screen_cost_per_month = screen_cost / 144; /* par mois */
 
                     infos = new Infos(infos)
                     {
@@ -155,8 +149,8 @@ namespace TorraLia.Display.Builder
                         ScreenPrice = new InfosLVU<Double>(i18n.Word("Screen price"), screen_cost, "€"),
                         WorkforceTime = new InfosLVU<Double>(i18n.Word("Workforce time"), workforce_time, i18n.Word("hours")),
                         WorkforcePrice = new InfosLVU<Double>(i18n.Word("Workforce price"), workforce_price, "€"),
-                        TotalPrice = new InfosLVU<Double>(i18n.Word("Total price"), ScreenTotalCost, "€"),
-                        MaintenancePrice = new InfosLVU<Double>(i18n.Word("Maintenance price"), ScreenCostPerRefresh, String.Format("€/{0}", i18n.Word("month"))),
+                        TotalPrice = new InfosLVU<Double>(i18n.Word("Total price"), screen_total_cost, "€"),
+                        MaintenancePrice = new InfosLVU<Double>(i18n.Word("Maintenance price"), screen_cost_per_month, String.Format("€/{0}", i18n.Word("month"))),
                     };
 
 
@@ -166,23 +160,23 @@ namespace TorraLia.Display.Builder
 
 
 
-                using SKBitmap my_skbitmap = new SKBitmap(canvas_width, canvas_height, SKImageInfo.PlatformColorType, SKAlphaType.Premul);
+                using SKBitmap bitmap = new SKBitmap(canvas_width, canvas_height, SKImageInfo.PlatformColorType, SKAlphaType.Premul);
 
-                using SKSurface surface = SKSurface.Create(my_skbitmap.Info);
+                using SKSurface surface = SKSurface.Create(bitmap.Info);
 
                 SKCanvas canvas = surface.Canvas;
                 canvas.Clear(ColorTools.ToSKColor(backColor));
-                Int32 pannel_width = 1;
+                Int32 gap = 1;
 
                 if ((image == null) && (gridEnabled == false))
                 {
 
-                    var pitchw = Convert.ToSingle(cabinet_px_width - pannel_width);
-                    var pitchh = Convert.ToSingle(cabinet_px_height - pannel_width);
+                    var rect_width = Convert.ToSingle(cabinet_px_width - gap);
+                    var rect_height = Convert.ToSingle(cabinet_px_height - gap);
 
                     for (Int32 i = 0; i < max_cabinets_height; i++)
                     {
-                        var yleg = Convert.ToSingle(vert + i * (pitchh + pannel_width));
+                        var y = Convert.ToSingle(origin_y + i * (rect_height + gap));
                         var ratio = Math.Round(Convert.ToDouble(i) / max_cabinets_height, 2);
                         var color = ColorTools.Interpolate(ColorTools.ToSKColor(gradient_start), ColorTools.ToSKColor(gradient_end), ratio);
 
@@ -196,8 +190,8 @@ namespace TorraLia.Display.Builder
 
                         for (Int32 j = 0; j < max_cabinets_width; j++)
                         {
-                            var xleg = Convert.ToSingle(horz + j * (pitchw + pannel_width));
-                            canvas.DrawRect(new SKRect(xleg, yleg, xleg + pitchw, yleg + pitchh), paint);
+                            var x = Convert.ToSingle(origin_x + j * (rect_width + gap));
+                            canvas.DrawRect(new SKRect(x, y, x + rect_width, y + rect_height), paint);
                         }
                     }
                 }
@@ -208,25 +202,24 @@ namespace TorraLia.Display.Builder
                         if (image != null)
                         {
                             using MemoryStream ms = new MemoryStream(image);
-                            using SKBitmap my_skbitmap_bg = SKBitmap.Decode(ms);
+                            using SKBitmap img = SKBitmap.Decode(ms);
 
-                            canvas.DrawBitmap(my_skbitmap_bg, new SKRect(0, 0, my_skbitmap_bg.Width / NumericTools.f32(pixels_width) * canvas_width, my_skbitmap_bg.Height / NumericTools.f32(pixels_height) * canvas_height));
+                            canvas.DrawBitmap(img, new SKRect(0, 0, img.Width / NumericTools.f32(pixels_width) * canvas_width, img.Height / NumericTools.f32(pixels_height) * canvas_height));
                         }
                     }
                     else
                     {
-                        using SKBitmap my_skbitmap_grid = MediaSkiaSharpMgr.GetGrid();
+                        using SKBitmap grid = MediaSkiaSharpMgr.GetGrid();
 
-                        canvas.DrawBitmap(my_skbitmap_grid, new SKRect(0, 0, my_skbitmap_grid.Width / NumericTools.f32(pixels_width) * canvas_width, my_skbitmap_grid.Height / NumericTools.f32(pixels_height) * canvas_height));
+                        canvas.DrawBitmap(grid, new SKRect(0, 0, grid.Width / NumericTools.f32(pixels_width) * canvas_width, grid.Height / NumericTools.f32(pixels_height) * canvas_height));
                     }
 
-                    var pitchw = Convert.ToSingle(cabinet_px_width - pannel_width);
-                    var pitchh = Convert.ToSingle(cabinet_px_height - pannel_width);
+                    var rect_width = Convert.ToSingle(cabinet_px_width - gap);
+                    var rect_height = Convert.ToSingle(cabinet_px_height - gap);
 
                     for (Int32 i = 0; i < max_cabinets_height; i++)
                     {
-                        var yleg = Convert.ToSingle(vert + i * (pitchh + pannel_width));
-                        var ratio = Math.Round(Convert.ToDouble(i) / max_cabinets_height, 2);
+                        var y = Convert.ToSingle(origin_y + i * (rect_height + gap));
 
                         using SKPaint paint = new SKPaint()
                         {
@@ -238,11 +231,11 @@ namespace TorraLia.Display.Builder
 
                         for (Int32 j = 0; j < max_cabinets_width; j++)
                         {
-                            var xleg = Convert.ToSingle(horz + j * (pitchw + pannel_width));
+                            var x = Convert.ToSingle(origin_x + j * (rect_width + gap));
 
-                            canvas.DrawRect(new SKRect(xleg, yleg, xleg + pitchw, yleg + pitchh), paint);
+                            canvas.DrawRect(new SKRect(x, y, x + rect_width, y + rect_height), paint);
 
-                            LogManager.Add("skiasharp.txt", String.Format("{0} {1}", j, i), String.Format("{0} {1} {2} {3}", xleg, yleg, pitchw, pitchh));
+                            LogManager.Add("skiasharp.txt", String.Format("{0} {1}", j, i), String.Format("{0} {1} {2} {3}", x, y, rect_width, rect_height));
                         }
                     }
                 }
@@ -255,30 +248,26 @@ namespace TorraLia.Display.Builder
                     IsAntialias = true
                 };
 
-                canvas.DrawRect(new SKRect(NumericTools.f32(cabinets_height_px), 0, canvas_width, canvas_height), backpaint);
-                canvas.DrawRect(new SKRect(0, NumericTools.f32(cabinets_width_px), canvas_width, canvas_height), backpaint);
+                canvas.DrawRect(new SKRect(NumericTools.f32(cabinets_width_px), 0, canvas_width, canvas_height), backpaint);
+                canvas.DrawRect(new SKRect(0, NumericTools.f32(cabinets_height_px), canvas_width, canvas_height), backpaint);
 
-                var newheight = Convert.ToInt32(cabinets_width_px * 1800 / screen_height_mm);
-                var newwidth = Convert.ToInt32(cabinets_height_px * 700 / screen_width_mm);
-                var y_man = Convert.ToSingle(cabinets_width_px - newheight - 2);
-                var x_man = 2;
+                var man_height = Convert.ToInt32(cabinets_height_px * 1800 / screen_height_mm);
+                var man_width = Convert.ToInt32(cabinets_width_px * 700 / screen_width_mm);
+                var man_y = Convert.ToSingle(cabinets_height_px - man_height - 2);
+                var man_x = 2;
 
-                using SKBitmap my_skbitmap_man = MediaSkiaSharpMgr.GetMan();
-                using SKBitmap my_skbitmap_man2 = new SKBitmap(new SKImageInfo(newwidth, newheight));
+                using SKBitmap man_img = MediaSkiaSharpMgr.GetMan();
+                using SKBitmap man_resized = new SKBitmap(new SKImageInfo(man_width, man_height));
 
-                SKBitmap.Resize(my_skbitmap_man2, my_skbitmap_man, SKBitmapResizeMethod.Lanczos3);
-                canvas.DrawBitmap(my_skbitmap_man2, new SKRect(x_man, y_man, x_man + newwidth, y_man + newheight));
-
-                using SKImage img = SKImage.FromBitmap(my_skbitmap);
+                SKBitmap.Resize(man_resized, man_img, SKBitmapResizeMethod.Lanczos3);
+                canvas.DrawBitmap(man_resized, new SKRect(man_x, man_y, man_x + man_width, man_y + man_height));
 
                 using SKImage snapshot = surface.Snapshot();
                 using var data = snapshot.Encode(SKEncodedImageFormat.Png, 100);
 
                 using (MemoryStream ms = new MemoryStream()) {
                     data.SaveTo(ms);
-                    var Picture = ms.ToArray();
-
-                    return (Picture, infos, link, sizelink);
+                    return (ms.ToArray(), infos, link, sizelink);
                 }                
 
             }
