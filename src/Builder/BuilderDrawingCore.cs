@@ -7,7 +7,6 @@ using TorraLia.Display.Media;
 using TorraLia.Display.Renderer;
 using TorraLia.Display.Language;
 using System.IO;
-using System.Globalization;
 
 namespace TorraLia.Display.Builder
 {
@@ -30,93 +29,91 @@ namespace TorraLia.Display.Builder
             double origin_y = 0;
             double origin_x = 0;
 
-            CultureInfo frCulture = new CultureInfo("fr-FR");
             // Whole cabinets only; for example 3000 / 500 gives 6 across, and any leftover width
             // is dropped.
-            int calcrg_h = NumericTools.i32(Math.Floor(NumericTools.f32(request_width) / base_cabinet.Width));
-            int calcrg_v = NumericTools.i32(Math.Floor(NumericTools.f32(request_height) / base_cabinet.Height));
-            int calcrg_total = calcrg_h * calcrg_v;
+            int max_cabinets_width = NumericTools.i32(Math.Floor(NumericTools.f32(request_width) / base_cabinet.Width));
+            int max_cabinets_height = NumericTools.i32(Math.Floor(NumericTools.f32(request_height) / base_cabinet.Height));
+            int quantity = max_cabinets_width * max_cabinets_height;
 
             // Pixels per cabinet: 500 mm at 2.5 mm pitch gives 200 pixels.
-            double calcrc_totalResH = Math.Floor(base_cabinet.Width / base_cabinet.PitchH);
-            double calcrc_totalResV = Math.Floor(base_cabinet.Height / base_cabinet.PitchV);
+            double pixels_h = Math.Floor(base_cabinet.Width / base_cabinet.PitchH);
+            double pixels_v = Math.Floor(base_cabinet.Height / base_cabinet.PitchV);
             // Total pixel columns across the wall: for example 6 cabinets x 200 gives 1200.
-            double calcrc_ratioResDecimal = calcrc_totalResH * calcrg_h;
-            double calcrc_ratioResVertical = calcrc_totalResV * calcrg_v;
+            double pixels_width = pixels_h * max_cabinets_width;
+            double pixels_height = pixels_v * max_cabinets_height;
             // Rounded to two decimals before the fraction is built, so 1920/1080 becomes 1.78 and
             // the fraction comes from that rounded value.
-            double calcrc_ratio = Math.Round(((calcrc_ratioResDecimal / calcrc_ratioResVertical)), 2);
-            string calcrc_ratioResFraction = (new Fraction(calcrc_ratio)).ToString();
+            double pixels_ratio = Math.Round(((pixels_width / pixels_height)), 2);
+            string pixels_ratio_fraction = (new Fraction(pixels_ratio)).ToString();
 
             // Physical wall size in millimetres, kept separate from the pixel counts above.
-            int calcrt_totalResH = calcrg_h * base_cabinet.Width;
-            int calcrt_totalResV = calcrg_v * base_cabinet.Height;
-            // Area in square millimetres, despite the name; dividing by 1,000,000 gives square
-            // metres.
-            int calcrt_totalPix = calcrt_totalResH * calcrt_totalResV;
+            int screen_width_mm = max_cabinets_width * base_cabinet.Width;
+            int screen_height_mm = max_cabinets_height * base_cabinet.Height;
+            // Area in square millimetres; dividing by 1,000,000 gives square metres.
+            int screen_area_mm = screen_width_mm * screen_height_mm;
 
-            double calcrt_diagmm = MathTools.Pythagoras_Hypotenuse(calcrt_totalResV, calcrt_totalResH);
-            double calcrt_diagin = MathTools.MillimeterToInch(calcrt_diagmm);
+            double screen_mm_diagonal = MathTools.Pythagoras_Hypotenuse(screen_height_mm, screen_width_mm);
+            double screen_inch_diagonal = MathTools.MillimeterToInch(screen_mm_diagonal);
             #endregion
 
             #region Image Building Variables
             // Scale fitted to the canvas width: the width of one cabinet in canvas pixels, with
             // the height following the cabinet's aspect.
-            int bg_hv = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_width) / calcrg_h));
-            int bg_hh = NumericTools.i32((bg_hv / NumericTools.f32(base_cabinet.Width) * base_cabinet.Height));
+            int canvas_cabinet_width_px_1 = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_width) / max_cabinets_width));
+            int canvas_cabinet_height_px_1 = NumericTools.i32((canvas_cabinet_width_px_1 / NumericTools.f32(base_cabinet.Width) * base_cabinet.Height));
 
-            int bg_hTotalPixH = bg_hv * calcrg_h;
-            int bg_hTotalPixW = bg_hh * calcrg_v;
+            int canvas_cabinets_width_px_1 = canvas_cabinet_width_px_1 * max_cabinets_width;
+            int canvas_cabinets_height_px_1 = canvas_cabinet_height_px_1 * max_cabinets_height;
 
             // Same fit worked from the canvas height.
-            int bg_vh = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_height) / calcrg_v));
-            int bg_vv = NumericTools.i32(bg_vh / NumericTools.f32(base_cabinet.Height) * base_cabinet.Width);
+            int canvas_cabinet_height_px_2 = NumericTools.i32(Math.Floor(NumericTools.f32(canvas_height) / max_cabinets_height));
+            int canvas_cabinet_width_px_2 = NumericTools.i32(canvas_cabinet_height_px_2 / NumericTools.f32(base_cabinet.Height) * base_cabinet.Width);
            
-            int bg_vTotalPixH = bg_vv * calcrg_h;
-            int bg_vTotalPixW = bg_vh * calcrg_v;
+            int canvas_cabinets_width_px_2 = canvas_cabinet_width_px_2 * max_cabinets_width;
+            int canvas_cabinets_height_px_2 = canvas_cabinet_height_px_2 * max_cabinets_height;
 
-            bool bg_okH = true;
-            bool bg_okV = true;
+            bool fit_width = true;
+            bool fit_height = true;
 
-            if (bg_hTotalPixW > canvas_height || bg_hTotalPixH > canvas_width) bg_okH = false;
-            if (bg_vTotalPixW > canvas_height || bg_vTotalPixH > canvas_width) bg_okV = false;
+            if (canvas_cabinets_height_px_1 > canvas_height || canvas_cabinets_width_px_1 > canvas_width) fit_width = false;
+            if (canvas_cabinets_height_px_2 > canvas_height || canvas_cabinets_width_px_2 > canvas_width) fit_height = false;
 
-            double bg_h = 0;
-            double bg_a = 0;
+            double cabinet_px_height = 0;
+            double cabinet_px_width = 0;
 
             // When both fits lie inside the canvas, the one covering more area is kept.
-            if (bg_okH && bg_okV)
+            if (fit_width && fit_height)
             {
-                if((bg_hTotalPixW * bg_hTotalPixH) > (bg_vTotalPixW * bg_vTotalPixH))
+                if((canvas_cabinets_height_px_1 * canvas_cabinets_width_px_1) > (canvas_cabinets_height_px_2 * canvas_cabinets_width_px_2))
                 {
-                    bg_okV = false;
+                    fit_height = false;
                 }
                 else
                 {
-                    bg_okH = false;
+                    fit_width = false;
                 }
             }
 
-            if (bg_okH)
+            if (fit_width)
             {
-                bg_h = bg_hh;
-                bg_a = bg_hv;
+                cabinet_px_height = canvas_cabinet_height_px_1;
+                cabinet_px_width = canvas_cabinet_width_px_1;
             }
 
-            if (bg_okV)
+            if (fit_height)
             {
-                bg_h = bg_vh;
-                bg_a = bg_vv;
+                cabinet_px_height = canvas_cabinet_height_px_2;
+                cabinet_px_width = canvas_cabinet_width_px_2;
             }
 
 
             // Drawn extent of the wall, used below to blank everything outside it.
-            double bg_swidth = bg_h * calcrg_v;
-            double bg_sheight = bg_a * calcrg_h;
+            double cabinets_height_px = cabinet_px_height * max_cabinets_height;
+            double cabinets_width_px = cabinet_px_width * max_cabinets_width;
 
             //LinkInfos
-            CabinetLink link = new CabinetLink(base_cabinet, calcrt_totalResH, calcrt_totalResV);
-            SizeLink size = new SizeLink(base_cabinet.Width, base_cabinet.Height, calcrt_totalResH, calcrt_totalResV);
+            CabinetLink link = new CabinetLink(base_cabinet, screen_width_mm, screen_height_mm);
+            SizeLink sizelink = new SizeLink(base_cabinet.Width, base_cabinet.Height, screen_width_mm, screen_height_mm);
             BaseInfos infos = new BaseInfos()
             {
                 CabinetName = new InfosLV<string>(i18n.Word("Cabinet"), string.Format("{0}", base_cabinet.Name)),
@@ -126,25 +123,25 @@ namespace TorraLia.Display.Builder
                 CabinetWidth = new InfosLVU<string>(i18n.Word("Cabinet width"), base_cabinet.Width.ToString(), "mm"),
                 CabinetHeight = new InfosLVU<string>(i18n.Word("Cabinet height"), base_cabinet.Height.ToString(), "mm"),
                 CabinetResolution = new InfosLVU<string>(i18n.Word("Cabinet resolution"), string.Format("{0} x {1}", base_cabinet.HorizontalResolution, base_cabinet.VerticalResolution), "p"),
-                ScreenSize = new InfosLVU<string>(i18n.Word("Dimensions"), string.Format("{0} ({1}) x {2} ({3})", Math.Round(calcrt_totalResH / 1000f, 2), i18n.Word("Width", LanguageType.First), Math.Round(calcrt_totalResV / 1000f, 2), i18n.Word("Height", LanguageType.First)), "m"),
-                ScreenArea = new InfosLVU<double>(i18n.Word("Area"), Math.Round(calcrt_totalPix / 1000000f, 2), "m²"),
-                ScreenDiagonalInInch = new InfosLVU<double>(i18n.Word("Diagonal"), calcrt_diagin, "\""),
-                ScreenDiagonalInMeter = new InfosLVU<double>(i18n.Word("Diagonal"), Math.Round(calcrt_diagmm / 1000, 2), "m"),
-                ScreenRatio = new InfosLV<string>(i18n.Word("Ratio"), string.Format("{0} ({1})", calcrc_ratioResFraction, calcrc_ratio)),
-                ScreenResolution = new InfosLVU<string>(i18n.Word("Resolution"), string.Format("{0} x {1}", calcrc_ratioResDecimal, calcrc_ratioResVertical), "p"),
-                ScreenFormat = new InfosLV<string>(i18n.Word("Format"), ResolutionTools.GetResolution(calcrc_ratioResDecimal, calcrc_ratioResVertical)?.Description),
-                ScreenQuantity = new InfosLVU<double>(i18n.Word("Quantity"), calcrg_total, i18n.Word("cabinets")),
-                ScreenHorizontalGrid = new InfosLVU<double>(i18n.Word("Horizontal quantity"), calcrg_h, i18n.Word("cabinets")),
-                ScreenVerticalGrid= new InfosLVU<double>(i18n.Word("Vertical quantity"), calcrg_v, i18n.Word("cabinets")),
+                ScreenSize = new InfosLVU<string>(i18n.Word("Dimensions"), string.Format("{0} ({1}) x {2} ({3})", Math.Round(screen_width_mm / 1000f, 2), i18n.Word("Width", LanguageType.First), Math.Round(screen_height_mm / 1000f, 2), i18n.Word("Height", LanguageType.First)), "m"),
+                ScreenArea = new InfosLVU<double>(i18n.Word("Area"), Math.Round(screen_area_mm / 1000000f, 2), "m²"),
+                ScreenDiagonalInInch = new InfosLVU<double>(i18n.Word("Diagonal"), screen_inch_diagonal, "\""),
+                ScreenDiagonalInMeter = new InfosLVU<double>(i18n.Word("Diagonal"), Math.Round(screen_mm_diagonal / 1000, 2), "m"),
+                ScreenRatio = new InfosLV<string>(i18n.Word("Ratio"), string.Format("{0} ({1})", pixels_ratio_fraction, pixels_ratio)),
+                ScreenResolution = new InfosLVU<string>(i18n.Word("Resolution"), string.Format("{0} x {1}", pixels_width, pixels_height), "p"),
+                ScreenFormat = new InfosLV<string>(i18n.Word("Format"), ResolutionTools.GetResolution(pixels_width, pixels_height)?.Description),
+                ScreenQuantity = new InfosLVU<double>(i18n.Word("Quantity"), quantity, i18n.Word("cabinets")),
+                ScreenHorizontalGrid = new InfosLVU<double>(i18n.Word("Horizontal quantity"), max_cabinets_width, i18n.Word("cabinets")),
+                ScreenVerticalGrid= new InfosLVU<double>(i18n.Word("Vertical quantity"), max_cabinets_height, i18n.Word("cabinets")),
             };
 
             if(base_cabinet is Cabinet cab)
             {
-                double cab_weight = (cab.Weight * calcrg_total);
+                double cab_weight = (cab.Weight * quantity);
                 // Power values are per square metre: 300 W/m² over 6 m² gives 1800 W.
-                int cab_present_wattage = NumericTools.i32(Math.Floor(NumericTools.f64(cab.AveragePowerConsumption) * calcrt_totalPix / 1000000f));
-                int cab_max_wattage = NumericTools.i32(Math.Floor(NumericTools.f64(cab.MaxPowerConsumption) * calcrt_totalPix / 1000000f));
-                double cab_squared_price = (cab.CabinetPrice * calcrt_totalPix / 1000000);
+                int cab_average_wattage = NumericTools.i32(Math.Floor(NumericTools.f64(cab.AveragePowerConsumption) * screen_area_mm / 1000000f));
+                int cab_max_wattage = NumericTools.i32(Math.Floor(NumericTools.f64(cab.MaxPowerConsumption) * screen_area_mm / 1000000f));
+                double cab_squared_price = (cab.CabinetPrice * screen_area_mm / 1000000);
 
                 double cab_mount_hours = 0;
                 double cab_mount_price = 0;
@@ -159,7 +156,7 @@ namespace TorraLia.Display.Builder
                     CabinetType = new InfosLV<string>(i18n.Word("Type"), i18n.Word(cab.Format)),
                     CabinetBrightness = new InfosLVU<double>(i18n.Word("Brightness"), cab.Brightness, "cd/m²"),
                     CabinetRefreshRate = new InfosLVU<double>(i18n.Word("Refresh rate"), cab.RefreshRate, "Hz"),
-                    ScreenAveragePower = new InfosLVU<double>(i18n.Word("Average consumption"), cab_present_wattage, "W"),
+                    ScreenAveragePower = new InfosLVU<double>(i18n.Word("Average consumption"), cab_average_wattage, "W"),
                     ScreenMaxPower = new InfosLVU<double>(i18n.Word("Max consumption"), cab_max_wattage, "W"),
                     ScreenWeight =  new InfosLVU<double>(i18n.Word("Weight"), cab_weight, "Kg"),
                     ScreenPrice = new InfosLVU<double>(i18n.Word("Screen price"), cab_squared_price, "€"),
@@ -181,10 +178,10 @@ namespace TorraLia.Display.Builder
             // Définit le mode de lissage spécifié pour l'objet Graphics spécifié.
             graphics.SmoothingMode = SmoothingMode.HighQuality;
 
-            int bord_pad = 1;
+            int gap = 1;
             // Leaves a 1-pixel gap between cabinet rectangles for the outline.
-            int bg_sepWidth = NumericTools.i32(bg_a - bord_pad);
-            int bg_sepHeight = NumericTools.i32(bg_h - bord_pad);
+            int rect_width = NumericTools.i32(cabinet_px_width - gap);
+            int rect_height = NumericTools.i32(cabinet_px_height - gap);
 
             // background
             if (gridEnabled)
@@ -192,8 +189,8 @@ namespace TorraLia.Display.Builder
                 using Image grid = MediaDrawingCoreMgr.GetGrid();
                 // Scales the grid by the ratio of canvas pixels to wall pixels, so it is sized
                 // against the wall's resolution.
-                graphics.DrawImage(grid, new Rectangle(0, 0, NumericTools.i32(grid.Width / NumericTools.f32(calcrc_ratioResDecimal) * canvas_width),
-                                                NumericTools.i32(grid.Height / NumericTools.f32(calcrc_ratioResVertical) * canvas_height)));
+                graphics.DrawImage(grid, new Rectangle(0, 0, NumericTools.i32(grid.Width / NumericTools.f32(pixels_width) * canvas_width),
+                                                NumericTools.i32(grid.Height / NumericTools.f32(pixels_height) * canvas_height)));
             }
 
             if(image != null)
@@ -201,42 +198,42 @@ namespace TorraLia.Display.Builder
                 using MemoryStream ms = new MemoryStream(image);
                 using Image img = Image.FromStream(ms);
 
-                graphics.DrawImage(img, new Rectangle(0, 0, NumericTools.i32(img.Width / NumericTools.f32(calcrc_ratioResDecimal) * canvas_width),
-                                                NumericTools.i32(img.Height / NumericTools.f32(calcrc_ratioResVertical) * canvas_height)));
+                graphics.DrawImage(img, new Rectangle(0, 0, NumericTools.i32(img.Width / NumericTools.f32(pixels_width) * canvas_width),
+                                                NumericTools.i32(img.Height / NumericTools.f32(pixels_height) * canvas_height)));
             }
 
             //draw rect
             using SolidBrush lineBrush = new SolidBrush(ColorTools.ToDCColor(linesColor));
             using Pen linePen = new Pen(lineBrush, 1);
-            for (int b_iterator = 0; b_iterator < calcrg_v; b_iterator++)
+            for (int i = 0; i < max_cabinets_height; i++)
             {
-                int bg_hy = NumericTools.i32((origin_y + (b_iterator * (bg_sepHeight + bord_pad))));
-                double ratio = Math.Round(Convert.ToDouble(b_iterator) / calcrg_v, 2);
+                int y = NumericTools.i32((origin_y + (i * (rect_height + gap))));
+                double ratio = Math.Round(Convert.ToDouble(i) / max_cabinets_height, 2);
                 MColor c = ColorTools.Interpolate(gradient_start, gradient_end, ratio);
                 using SolidBrush fillBrush = new SolidBrush(ColorTools.ToDCColor(c));
-                for (int a_iterator = 0; a_iterator < calcrg_h; a_iterator++)
+                for (int j = 0; j < max_cabinets_width; j++)
                 {
-                    int bg_hx = NumericTools.i32((origin_x + (a_iterator * (bg_sepWidth + 1))));
-                    graphics.DrawRectangle(linePen, new Rectangle(bg_hx, bg_hy, NumericTools.i32(bg_sepWidth), NumericTools.i32(bg_sepHeight)));
+                    int x = NumericTools.i32((origin_x + (j * (rect_width + gap))));
+                    graphics.DrawRectangle(linePen, new Rectangle(x, y, rect_width, rect_height));
                     // The gradient fill shows only when there is neither a grid nor an image
                     // behind the cabinets, so either one stays visible.
                     if(!gridEnabled && image==null)
-                        graphics.FillRectangle(fillBrush, new Rectangle(bg_hx, bg_hy, NumericTools.i32(bg_sepWidth), NumericTools.i32(bg_sepHeight)));
+                        graphics.FillRectangle(fillBrush, new Rectangle(x, y, rect_width, rect_height));
                 }
             }
             // Blanks the area to the right of and below the wall, hiding overdraw from the
             // background image or grid.
             using SolidBrush backBrush = new SolidBrush(ColorTools.ToDCColor(backColor));
-            graphics.FillRectangle(backBrush, new Rectangle(NumericTools.i32(bg_sheight), 0, canvas_width, canvas_height));
-            graphics.FillRectangle(backBrush, new Rectangle(0, NumericTools.i32(bg_swidth), canvas_width, canvas_height));
+            graphics.FillRectangle(backBrush, new Rectangle(NumericTools.i32(cabinets_width_px), 0, canvas_width, canvas_height));
+            graphics.FillRectangle(backBrush, new Rectangle(0, NumericTools.i32(cabinets_height_px), canvas_width, canvas_height));
 
             // The figure is 1800 mm tall and 700 mm wide, scaled by the same mm-to-pixel ratio as
             // the wall.
-            int man_height = Convert.ToInt32(bg_swidth * 1800 / calcrt_totalResV);
-            int man_width = Convert.ToInt32(bg_sheight * 700 / calcrt_totalResH);
+            int man_height = Convert.ToInt32(cabinets_height_px * 1800 / screen_height_mm);
+            int man_width = Convert.ToInt32(cabinets_width_px * 700 / screen_width_mm);
 
             // Stands the figure on the wall's bottom edge, 2 pixels in from the left.
-            int man_y = Convert.ToInt32((bg_swidth - man_height - 2));
+            int man_y = Convert.ToInt32((cabinets_height_px - man_height - 2));
             int man_x = 2;
 
             using Image man_img = MediaDrawingCoreMgr.GetMan();
@@ -246,7 +243,7 @@ namespace TorraLia.Display.Builder
             using(MemoryStream ms = new MemoryStream())
             {
                 bitmap.Save(ms, System.DrawingCore.Imaging.ImageFormat.Png);
-                return (ms.ToArray(), infos, link, size);
+                return (ms.ToArray(), infos, link, sizelink);
             }
             #endregion
         }
