@@ -50,7 +50,7 @@ namespace TorraLia.Display.Builder
 
         public void SetSize(int width_height)
         {
-            if (width_height < 50 || width_height < 50) return;
+            if (width_height < 50) return;
             canvas_width = width_height;
             canvas_height = width_height;
         }

@@ -136,15 +136,12 @@ namespace TorraLia.Display.Cache
         private static async Task Update()
         {
             // download cabinet list
-            List<Cabinet> impCabinets = new List<Cabinet>();
-            List<Cabinet> chiCabinets = new List<Cabinet>();
-
             // The primary URL is tried first; the second URL is tried only if the first gives an
             // empty list.
-            impCabinets = await UrlTools.DownloadList<Cabinet>(_impCabinetsJsonUrl);
+            List<Cabinet> impCabinets = await UrlTools.DownloadList<Cabinet>(_impCabinetsJsonUrl);
             if (impCabinets.Count == 0)
                 impCabinets = await UrlTools.DownloadList<Cabinet>(_impCabinetsJsonSafetyUrl);
-            chiCabinets = await UrlTools.DownloadList<Cabinet>(_chiCabinetsJsonUrl);
+            List<Cabinet> chiCabinets = await UrlTools.DownloadList<Cabinet>(_chiCabinetsJsonUrl);
             if (chiCabinets.Count == 0)
                 chiCabinets = await UrlTools.DownloadList<Cabinet>(_chiCabinetsSafetyJsonUrl);
 

@@ -109,15 +109,13 @@ namespace TorraLia.Display.Cache
         /// </summary>
         static void Update()
         {
-            List<BaseCabinet> customLists = new List<BaseCabinet>();
-
-            customLists = CacheList<BaseCabinet>.Load(_customFile);
+            List<BaseCabinet> customLists = CacheList<BaseCabinet>.Load(_customFile);
             if (customLists?.Count == 0)
             {
-                double[] pitches = new double[7] { 1.9, 2.3, 2.5, 2.9, 3.9, 4.8, 5.6 };
+                double[] pitches = new double[] { 1.9, 2.3, 2.5, 2.9, 3.9, 4.8, 5.6 };
                 customLists = new List<BaseCabinet>();
 
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= pitches.Length; i++)
                 {
                     customLists.Add(new BaseCabinet()
                     {
