@@ -1,6 +1,4 @@
 using System.IO;
-using System.Security.Principal;
-using SkiaSharp;
 using System.DrawingCore;
 using System.DrawingCore.Drawing2D;
 using System.DrawingCore.Imaging;
@@ -16,7 +14,7 @@ namespace TorraLia.Display.Media
         /// Get grid resource
         /// </summary>
         /// <returns></returns>
-        public static System.DrawingCore.Image GetGrid()
+        public static Image GetGrid()
         {
             // The stream comes from the embedded resource and may be null if the resource name
             // does not match.
@@ -24,22 +22,20 @@ namespace TorraLia.Display.Media
 
             // System.DrawingCore needs the stream to stay open for the life of the Image, so it is
             // not disposed here.
-            System.DrawingCore.Image bmp = System.DrawingCore.Image.FromStream(stream);
-            return bmp;
+            return Image.FromStream(stream);
         }
 
         /// <summary>
         /// Get man resource
         /// </summary>
         /// <returns></returns>
-        public static System.DrawingCore.Image GetMan()
+        public static Image GetMan()
         {
             // The image color comes from MediaMgr.GetColor, so with shuffle on, repeated calls can
             // return different figures.
             Stream stream = MediaMgr.GetMan();
 
-            System.DrawingCore.Image bmp = System.DrawingCore.Image.FromStream(stream);
-            return bmp;
+            return Image.FromStream(stream);
         }
     }
 }

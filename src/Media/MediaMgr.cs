@@ -54,8 +54,7 @@ namespace TorraLia.Display.Media
                 // Shuffle mode picks a value from 0 to 9 based on the clock ticks. Calls made
                 // within one tick return the same color.
                 long ticks = DateTime.Now.Ticks;
-                int color = (ticks % 10).i32();
-                return color;
+                return (ticks % 10).i32();
             }
         }
 
@@ -71,8 +70,7 @@ namespace TorraLia.Display.Media
             // Renaming the folder or file changes it.
             var resourceName = "TorraLia.Display.Media.Resource.grid.png";
 
-            Stream stream = assembly.GetManifestResourceStream(resourceName);
-            return stream;
+            return assembly.GetManifestResourceStream(resourceName);
         }
 
         /// <summary>
@@ -88,8 +86,7 @@ namespace TorraLia.Display.Media
             var resourceName = $"TorraLia.Display.Media.Resource.man_{color}.png";
 
             // GetManifestResourceStream returns null when no resource has this name.
-            Stream stream = assembly.GetManifestResourceStream(resourceName);
-            return stream;
+            return assembly.GetManifestResourceStream(resourceName);
         }
     }
 }

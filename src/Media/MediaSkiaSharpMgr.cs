@@ -1,5 +1,4 @@
 using System.IO;
-using System.Security.Principal;
 using SkiaSharp;
 
 namespace TorraLia.Display.Media
@@ -18,9 +17,7 @@ namespace TorraLia.Display.Media
             using Stream stream = MediaMgr.GetGrid();
 
             // SKBitmap.Decode returns null when the data cannot be decoded.
-            SKBitmap resource = SKBitmap.Decode(stream);
-
-            return resource;
+            return SKBitmap.Decode(stream);
         }
 
         /// <summary>
@@ -33,8 +30,7 @@ namespace TorraLia.Display.Media
 
             // The color is chosen inside MediaMgr.GetMan, so shuffle mode makes each call
             // independent.
-            SKBitmap bmp = SKBitmap.Decode(stream);
-            return bmp;
+            return SKBitmap.Decode(stream);
         }
     }
 }

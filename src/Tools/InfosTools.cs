@@ -23,9 +23,7 @@ namespace TorraLia.Display.Tools
             {
                 // The serializer writes the runtime type's properties, so an Infos instance passed
                 // as BaseInfos still emits its pricing and power fields.
-                string json = JsonConvert.SerializeObject(bi);
-
-                return json;
+                return JsonConvert.SerializeObject(bi);
             }
         }
 
@@ -39,11 +37,10 @@ namespace TorraLia.Display.Tools
             // Basic display
             if (bi == null) return new string[] { string.Empty };
             // Public light
-            else if (bi is Infos)
+            else if (bi is Infos i)
             {
                 // The order of the entries in each array below is the output line order, and an
                 // empty string marks a blank separator line between groups.
-                Infos i = (Infos)bi;
 
                 // A screen price of zero, or none, selects the layout without pricing lines.
                 if ((i.ScreenPrice?.Value ?? 0) == 0)

@@ -201,12 +201,12 @@ namespace TorraLia.Display.Tools
             // The cabinet count is rounded up so that the wall covers at least the target pixels.
             // Example: a 1920 px width on 128 px cabinets gives 15 cabinets, and 1930 px gives 16.
             // A zero cabinet resolution gives infinity, and the conversion below then throws.
-            double ncw = Math.Ceiling(Convert.ToDouble(resolution.Width) / cabinet.HorizontalResolution);
-            double nch = Math.Ceiling(Convert.ToDouble(resolution.Height) / cabinet.VerticalResolution);
+            double cabinet_columns = Math.Ceiling(Convert.ToDouble(resolution.Width) / cabinet.HorizontalResolution);
+            double cabinet_rows = Math.Ceiling(Convert.ToDouble(resolution.Height) / cabinet.VerticalResolution);
 
             // The returned size is the physical wall size, in the cabinet's own Width and Height
             // unit, not a pixel count.
-            return ((cabinet.Width * ncw).i32(), (cabinet.Height * nch).i32());
+            return ((cabinet.Width * cabinet_columns).i32(), (cabinet.Height * cabinet_rows).i32());
         }
 
         public static Resolution GetResolution(double width, double height)
