@@ -25,7 +25,7 @@ namespace TorraLia.Display.Cache
         private static string _impCabinetsJsonSafetyUrl = "http://203.0.113.10:8100/base/imp_cabinets.json";
 
         private static string _chiCabinetsJsonUrl = "http://pribeno.ledscreens.example/data/chi_cabinets.json";
-        private static string _chiCabinetsSafetyJsonUrl = "http://203.0.113.10:8100/base/chi_cabinets.json";
+        private static string _chiCabinetsJsonSafetyUrl = "http://203.0.113.10:8100/base/chi_cabinets.json";
 
         /// <summary>
         /// Starting empty makes the first read of either catalogue trigger Update.
@@ -56,7 +56,7 @@ namespace TorraLia.Display.Cache
             _impCabinetsJsonUrl = $"{baseUrl}/imp_cabinets.json";
             _impCabinetsJsonSafetyUrl = $"{safetyBaseUrl}/imp_cabinets.json";
             _chiCabinetsJsonUrl = $"{baseUrl}/chi_cabinets.json";
-            _chiCabinetsSafetyJsonUrl = $"{safetyBaseUrl}/chi_cabinets.json";
+            _chiCabinetsJsonSafetyUrl = $"{safetyBaseUrl}/chi_cabinets.json";
         }
 
         public static async Task<Cabinet> GetImpById(long id)
@@ -143,7 +143,7 @@ namespace TorraLia.Display.Cache
                 impCabinets = await UrlTools.DownloadList<Cabinet>(_impCabinetsJsonSafetyUrl);
             List<Cabinet> chiCabinets = await UrlTools.DownloadList<Cabinet>(_chiCabinetsJsonUrl);
             if (chiCabinets.Count == 0)
-                chiCabinets = await UrlTools.DownloadList<Cabinet>(_chiCabinetsSafetyJsonUrl);
+                chiCabinets = await UrlTools.DownloadList<Cabinet>(_chiCabinetsJsonSafetyUrl);
 
             // An empty download falls back to the local cache file. If that is empty too, Update
             // returns without changing either catalogue.
